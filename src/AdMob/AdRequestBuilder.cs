@@ -87,6 +87,10 @@ namespace AdMob
             mGender = gender;
         }
 
+        /// <summary>
+        /// 增加调解参数
+        /// </summary>
+        /// <param name="extras">调解参数</param>
         public static void AddMediationExtras(MediationExtras extras)
         {
             mMediationExtras.Add(extras);
@@ -159,6 +163,10 @@ namespace AdMob
                 {
                     builder.AddExtra(kvp.Key, kvp.Value);
                 }
+            }
+
+            for (int k = 0; k < mMediationExtras.Count; k++) {
+                builder.AddMediationExtras(mMediationExtras[k]);
             }
 
             return builder.Build();

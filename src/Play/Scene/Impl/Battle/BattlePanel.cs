@@ -103,6 +103,7 @@ namespace Play.Scene.Impl.Battle
         /// </summary>
         public void Show()
         {
+            mAnimator.Play(SHOW);
         }
 
         /// <summary>
@@ -110,6 +111,7 @@ namespace Play.Scene.Impl.Battle
         /// </summary>
         public void Close()
         {
+            mAnimator.Play(CLOSE);
         }
     }
 }
