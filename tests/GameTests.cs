@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Example;
 using Play;
 using Play.Scene.Impl.Battle;
@@ -58,6 +59,13 @@ namespace Tests
         private static string TextOf(string path)
         {
             return Find(path).GetComponent<Text>().text;
+        }
+
+        /// <summary>The state that the battle panel's Animator was told to play.</summary>
+        private static int PanelState()
+        {
+            Animator animator = Find("battlepanel(Clone)/Container").GetComponent<Animator>();
+            return (int)typeof(Animator).GetField("mState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(animator);
         }
 
         private static void Click(string path)
@@ -155,6 +163,7 @@ namespace Tests
             Assert.Equal("0", TextOf("Container/TxtScore"));
             Assert.Equal("+0", TextOf("Container/TxtCoin"));
             Assert.True(Find("battlepanel(Clone)/Text").gameObject.activeSelf);
+            Assert.Equal(Animator.StringToHash("Base Layer.Show"), PanelState());
             Assert.Contains(UnityEngine.Object.FindObjectsOfType<AudioSource>(), s => s.isPlaying && s.loop && s.clip != null);
         }
 
@@ -289,6 +298,7 @@ namespace Tests
             Assert.Equal(score, LocalStore.BestScore);
             Assert.Equal(2, LocalStore.BestTime);
             Assert.Contains("YOUR_LEADERBOARD_ID", log.ToString());
+            Assert.Equal(Animator.StringToHash("Base Layer.Close"), PanelState());
 
             Click("BtnRestart");
 
@@ -297,6 +307,7 @@ namespace Tests
             Assert.Equal("00:00", TextOf("Container/TxtTime"));
             Assert.Equal("0", TextOf("Container/TxtScore"));
             Assert.True(Find("battlepanel(Clone)/Text").gameObject.activeSelf);
+            Assert.Equal(Animator.StringToHash("Base Layer.Show"), PanelState());
             Host.Execute("release");
             Host.Execute("press 540 960");
             Host.Execute("drag 540 1060");
