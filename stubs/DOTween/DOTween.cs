@@ -68,7 +68,7 @@ namespace DG.Tweening
         internal static T Add<T>(T tween) where T : Tween
         {
             Init();
-            tween.mFrame = Time.time;
+            tween.mFrame = EngineLoop.mFrame;
             mTweens.Add(tween);
             return tween;
         }
@@ -89,7 +89,7 @@ namespace DG.Tweening
                 // A snapshot, as callbacks may make or kill tweens.
                 foreach (Tween tween in mTweens.ToArray())
                 {
-                    if (tween.mFrame != Time.time && mTweens.Contains(tween))
+                    if (tween.mFrame != EngineLoop.mFrame && mTweens.Contains(tween))
                     {
                         tween.Goto(tween.mTime + Time.deltaTime);
                         if (tween.mTime >= tween.Duration())

@@ -13,7 +13,7 @@ namespace DG.Tweening
     {
 
         internal object mTarget;
-        internal float mFrame;
+        internal long mFrame;
         internal float mTime;
         internal float mDuration;
         internal float mAt;

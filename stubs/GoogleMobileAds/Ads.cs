@@ -186,7 +186,7 @@ namespace GoogleMobileAds.Api
     {
 
         private static AdRunner mRunner;
-        private static List<(float frame, Action answer)> mAnswers = new List<(float, Action)>();
+        private static List<(long frame, Action answer)> mAnswers = new List<(long, Action)>();
 
         internal static void Later(Action answer)
         {
@@ -194,15 +194,15 @@ namespace GoogleMobileAds.Api
             {
                 mRunner = new GameObject("[GoogleMobileAds]").AddComponent<AdRunner>();
             }
-            mAnswers.Add((Time.time, answer));
+            mAnswers.Add((EngineLoop.mFrame, answer));
         }
 
         private void Update()
         {
-            Predicate<(float frame, Action answer)> due = queued => queued.frame != Time.time;
-            List<(float frame, Action answer)> answers = mAnswers.FindAll(due);
+            Predicate<(long frame, Action answer)> due = queued => queued.frame != EngineLoop.mFrame;
+            List<(long frame, Action answer)> answers = mAnswers.FindAll(due);
             mAnswers.RemoveAll(due);
-            foreach ((float frame, Action answer) queued in answers)
+            foreach ((long frame, Action answer) queued in answers)
             {
                 queued.answer();
             }
