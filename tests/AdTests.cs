@@ -69,6 +69,9 @@ namespace Tests
             AdInterstitialView.Request();
             string requested = Run("wait 0.1");
             string after = Run("send TestAd ShowInterstitial");
+            AdInterstitialView.Request();
+            string again = Run("send TestAd ShowInterstitial");
+            string reloaded = Run("wait 0.1");
             Run("send TestAd HideInterstitial");
 
             Assert.DoesNotContain("loaded", before);
@@ -76,6 +79,8 @@ namespace Tests
             Assert.Contains("destroyed", hidden);
             Assert.DoesNotContain("opened", requested);
             Assert.Contains("opened", after);
+            Assert.DoesNotContain("show", again);
+            Assert.Matches("(?s)loaded.*opened", reloaded);
         }
 
         [Fact]

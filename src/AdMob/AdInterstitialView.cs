@@ -79,11 +79,12 @@ namespace AdMob
         /// <param name="adRequest">广告请求</param>
         public static void Request(AdRequest adRequest)
         {
-            // Each Request discards the earlier ad, destroying it before a new one is created with
-            // its own handlers.
+            // Each Request discards the earlier ad, destroying it and clearing its loaded flag before
+            // a new one is created with its own handlers.
             if (mInterstitialAd != null) {
                 mInterstitialAd.Destroy();
             }
+            mLoaded = false;
 
             mInterstitialAd = new InterstitialAd(mAdUnitId);
             mInterstitialAd.OnAdLoaded += delegate(object sender, EventArgs args)

@@ -112,7 +112,7 @@ namespace Play.Scene.Impl.Battle
             int count = GetEnemyCount();
             enemy.SetCount(count);
             //怪物前进方向
-            enemy.MoveDirection = new Vector2(Random.value, Random.value);
+            enemy.MoveDirection = new Vector2(Random.Range(-1f, 1f), Random.Range(-1f, 1f));
             //设置随机位置
             enemy.Position = GetRandomPosition(enemy.Radius);
             enemy.ResTransform.localScale = Vector3.zero;

@@ -198,7 +198,7 @@ namespace Play.Scene.Impl.Battle
                 float d = dv.sqrMagnitude;
 
                 // 获取距离的最小值和最大值
-                float min = System.Math.Abs(fromRadius - enemy.Radius);
+                float min = System.Math.Max(fromRadius - enemy.Radius, 0);
                 float max = toRadius + enemy.Radius;
 
                 // 距离 >= 最小值 && 距离 < 最大值
@@ -260,7 +260,7 @@ namespace Play.Scene.Impl.Battle
                 if (d <= radius + enemy.Radius)
                 {
                     // 被攻击
-                    enemy.OnHit(attackId, dv / d * pushEnemyDistance, pushEnemyTime);
+                    enemy.OnHit(attackId, dv.normalized * pushEnemyDistance, pushEnemyTime);
                 }
             }
         }

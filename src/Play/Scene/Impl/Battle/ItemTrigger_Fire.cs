@@ -97,7 +97,7 @@ namespace Play.Scene.Impl.Battle
 					float pushDistance = System.Math.Max(attackInterval, (mConfig.Range - distance) * pushMultiple);
 
 					// 攻击
-					enemy.OnHit(mAttackId, dv / distance * pushDistance, pushDistance / BattleItemConfig.DEFAULT_PUSH_SPEED);
+					enemy.OnHit(mAttackId, dv.normalized * pushDistance, pushDistance / BattleItemConfig.DEFAULT_PUSH_SPEED);
 				}
 			}
 
