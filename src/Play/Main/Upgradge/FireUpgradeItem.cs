@@ -15,7 +15,7 @@ namespace Play.Main.Upgradge
         private GameObject mTimeArrow;
         private Text mTxtTimeTo;
 
-        public FireUpgradeItem(GameObject gameObject) : base(1, gameObject)
+        public FireUpgradeItem(GameObject gameObject) : base(BattleItemType.FIRE, gameObject)
         {
 
         }

@@ -15,7 +15,7 @@ namespace Play.Main.Upgradge
         private GameObject mCountArrow;
         private Text mTxtCountTo;
 
-        public LineUpgradeItem(GameObject gameObject) : base(3, gameObject)
+        public LineUpgradeItem(GameObject gameObject) : base(BattleItemType.LINE, gameObject)
         {
 
         }

@@ -11,7 +11,7 @@ namespace Play.Main.Upgradge
         private GameObject mRangeArrow;
         private Text mTxtRangeTo;
 
-        public RingUpgradeItem(GameObject gameObject) : base(2, gameObject)
+        public RingUpgradeItem(GameObject gameObject) : base(BattleItemType.RING, gameObject)
         {
 
         }

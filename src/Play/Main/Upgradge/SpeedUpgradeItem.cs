@@ -10,7 +10,7 @@ namespace Play.Main.Upgradge
         private GameObject mTimeArrow;
         private Text mTxtTimeTo;
 
-        public SpeedUpgradeItem(GameObject gameObject) : base(4, gameObject)
+        public SpeedUpgradeItem(GameObject gameObject) : base(BattleItemType.SPEED, gameObject)
         {
 
         }

@@ -16,10 +16,10 @@ namespace Play.Scene.Impl.Battle
 
         private float mTime = 0;
         private List<ItemTrigger> mTriggers = new List<ItemTrigger>(5);
-        private int[] mItemTypes = {2, 2,
-                            1, 1,
-                            3, 3,
-                            4};
+        private int[] mItemTypes = {BattleItemType.RING, BattleItemType.RING,
+                            BattleItemType.FIRE, BattleItemType.FIRE,
+                            BattleItemType.LINE, BattleItemType.LINE,
+                            BattleItemType.SPEED};
 
         public BattleItemController(BattleScene scene, BattleModel model, EventDispatcher eventDispatcher) : base(scene, model, eventDispatcher)
         {

@@ -12,10 +12,10 @@ namespace Play.Scene.Impl.Battle
         public BattleItemCreator()
         {
             mResMapping = new Dictionary<int, GameObject>(10);
-            mResMapping.Add(1, Resources.Load<GameObject>("battle/item_fire"));
-            mResMapping.Add(2, Resources.Load<GameObject>("battle/item_ring"));
-            mResMapping.Add(3, Resources.Load<GameObject>("battle/item_line"));
-            mResMapping.Add(4, Resources.Load<GameObject>("battle/item_speed"));
+            mResMapping.Add(BattleItemType.FIRE, Resources.Load<GameObject>("battle/item_fire"));
+            mResMapping.Add(BattleItemType.RING, Resources.Load<GameObject>("battle/item_ring"));
+            mResMapping.Add(BattleItemType.LINE, Resources.Load<GameObject>("battle/item_line"));
+            mResMapping.Add(BattleItemType.SPEED, Resources.Load<GameObject>("battle/item_speed"));
         }
 
         public override BattleItem Create(int key)
