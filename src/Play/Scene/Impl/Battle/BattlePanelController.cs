@@ -28,8 +28,8 @@ namespace Play.Scene.Impl.Battle
             base.OnJoinScene();
             mPanel = new BattlePanel();
             UIManager.Instance.AddUI(mPanel, 2);
-            model.AddEventListener("add coin", OnAddCoin);
-            model.AddEventListener("add score", OnAddScore);
+            model.AddEventListener(BattleModelEvent.ADD_COIN, OnAddCoin);
+            model.AddEventListener(BattleModelEvent.ADD_SCORE, OnAddScore);
         }
 
         private void OnAddCoin(IEvent evt)
@@ -91,11 +91,11 @@ namespace Play.Scene.Impl.Battle
 
         public override void Update(float time)
         {
-            int mTime = (int)model.Time;
-            if (mTime != this.mTime)
+            int seconds = (int)model.Time;
+            if (seconds != mTime)
             {
-                this.mTime = mTime;
-                mPanel.SetTime(mTime);
+                mTime = seconds;
+                mPanel.SetTime(seconds);
             }
         }
 
@@ -105,8 +105,8 @@ namespace Play.Scene.Impl.Battle
             mPanel = null;
             TouchManager.Instance.RemoveEventListener(TouchEvent.TouchStart, OnTouchStart);
             TouchManager.Instance.RemoveEventListener(TouchEvent.TouchMove, OnTouchMove);
-            model.RemoveEventListener("add coin", OnAddCoin);
-            model.RemoveEventListener("add score", OnAddScore);
+            model.RemoveEventListener(BattleModelEvent.ADD_COIN, OnAddCoin);
+            model.RemoveEventListener(BattleModelEvent.ADD_SCORE, OnAddScore);
             base.OnLeaveScene();
         }
 
