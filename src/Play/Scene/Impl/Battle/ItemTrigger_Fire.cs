@@ -94,7 +94,7 @@ namespace Play.Scene.Impl.Battle
 					float distance = dv.magnitude;
 
 					// 获取冲击距离
-					float pushDistance = System.Math.Max(attackInterval, (mConfig.Range - distance) * pushMultiple);
+					float pushDistance = System.Math.Max(BattleItemConfig.MIN_PUSH_DISTANCE, (mConfig.Range - distance) * pushMultiple);
 
 					// 攻击
 					enemy.OnHit(mAttackId, dv.normalized * pushDistance, pushDistance / BattleItemConfig.DEFAULT_PUSH_SPEED);
