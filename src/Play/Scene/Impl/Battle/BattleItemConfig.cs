@@ -244,9 +244,7 @@ namespace Play.Scene.Impl.Battle
 		/// </summary>
 		public static ItemConfig GetLevelConfig(int itemType, int level)
 		{
-			ItemConfig[] levelConfigs = mConfigs[itemType];
-			ItemConfig config = levelConfigs[level];
-			return config;
+			return mConfigs[itemType][level];
 		}
 
 		/// <summary>
@@ -254,8 +252,7 @@ namespace Play.Scene.Impl.Battle
 		/// </summary>
 		public static int GetLevelCount(int itemType)
 		{
-			ItemConfig[] levelConfigs = mConfigs[itemType];
-			return levelConfigs.Length - 1;
+			return mConfigs[itemType].Length - 1;
 		}
 	}
 }
