@@ -280,12 +280,12 @@ namespace Play.Scene.Impl.Battle
                 Enemy enemy = list[i];
 
                 // 敌人的矩形区域
-                Vector2 temp = enemy.Position;
+                Vector2 enemyCenter = enemy.Position;
                 float r = enemy.Radius;
 
                 // 在区域内
-                if (temp.x > rect.xMin - r && temp.x < rect.xMax + r &&
-                    temp.y > rect.yMin - r && temp.y < rect.yMax + r)
+                if (enemyCenter.x > rect.xMin - r && enemyCenter.x < rect.xMax + r &&
+                    enemyCenter.y > rect.yMin - r && enemyCenter.y < rect.yMax + r)
                 {
                     enemy.OnHit(attackId, (enemy.Position - center).normalized * pushEnemyDistance, pushEnemyTime);
                 }
